@@ -58,15 +58,18 @@ namespace Meldator.Tests
 			button.OnPressed += _ => presses++;
 
 			selectable.HoverEnter(LeftPointer);
-			selectable.Click(LeftPointer);
 			Assert.False(button.IsHovered);
 
 			selectable.IsInteractable = true;
 			selectable.Click(LeftPointer);
 			selectable.HoverEnter(LeftPointer);
-			Assert.True(buttonHandler.TryToPress(button, TELDEREX_Device.RightHand));
-			selectable.HoverExit(LeftPointer);
+			selectable.IsInteractable = false;
 			selectable.Click(LeftPointer);
+			selectable.HoverExit(LeftPointer);
+			Assert.True(buttonHandler.TryToPress(button, TELDEREX_Device.RightHand));
+
+			selectable.IsInteractable = true;
+			selectable.HoverExit(LeftPointer);
 			Assert.False(buttonHandler.TryToPress(button, TELDEREX_Device.RightHand));
 			Assert.Equal(1, presses);
 		}
