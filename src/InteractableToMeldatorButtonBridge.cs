@@ -34,7 +34,11 @@ namespace Meldator.Interaction
 
 		public void End()
 		{
-			return;
+			buttonHandler.SetRegistrationListener(null);
+			for (var i = interactableAndButtons.Count - 1 ; i >= 0 ; i--)
+			{
+				UnregisterEntry(i);
+			}
 		}
 
 		public void Register(Selectable3D interactableData)

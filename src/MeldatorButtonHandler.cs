@@ -19,13 +19,14 @@ namespace Meldator.Legacy
 
 		/// <summary>
 		/// The listener is told of every button already registered, so one set later still sees them all.
+		/// Null clears it.
 		/// </summary>
 		public void SetRegistrationListener(IMeldatorButtonRegistrationListener listener)
 		{
 			registrationListener = listener;
 			foreach (var button in buttons)
 			{
-				listener.OnButtonRegistered(button);
+				listener?.OnButtonRegistered(button);
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Meldator.Tests
 			var earlySelectable = early.gameObject.AddComponent<Selectable3D>();
 			earlySelectable.IsInteractable = true;
 			buttonHandler.Register(early);
-			new InteractableToMeldatorButtonBridge(buttonHandler).Start();
+			var bridge = new InteractableToMeldatorButtonBridge(buttonHandler).Start();
 
 			var console = Console.Out;
 			var log = new StringWriter();
@@ -43,6 +43,12 @@ namespace Meldator.Tests
 
 			buttonHandler.Unregister(early);
 			earlySelectable.Click(LeftPointer);
+
+			bridge.End();
+			lateSelectable.Click(mouse);
+			var afterEnd = new GameObject("after end").AddComponent<MeldatorButtonData>();
+			buttonHandler.Register(afterEnd);
+			Assert.Null(afterEnd.GetComponent<Selectable3D>());
 			Assert.Equal(new[] { ("early", TELDEREX_Device.LeftHand), ("late", (TELDEREX_Device)(-1)) }, presses);
 		}
 
