@@ -55,8 +55,6 @@ namespace Meldator.Interaction
 	/// </summary>
 	public class EditorOnlyPointerInputDataSource : IPointerInputDataSource
 	{
-		private readonly int mouseButton;
-
 		public float Trigger => Input.GetMouseButton(0) ? 1 : 0;
 		public Vector2 Joystick => Vector2.zero;
 		public float UISubmit => Input.GetMouseButton(0) ? 1 : 0;
